@@ -103,6 +103,16 @@ namespace UnityEngine
 			return objects.FindAll (go => go.activeInHierarchy).ToArray ();
 		}
 
+		/// <summary>
+		/// Sends a message to every active object, as the engine does with OnApplicationPause.
+		/// </summary>
+		public static void Broadcast (string method, object value)
+		{
+			foreach (GameObject go in Objects ()) {
+				Dispatch (go, method, value);
+			}
+		}
+
 		public static void Print (string line)
 		{
 			Lines.Add (line);
