@@ -18,8 +18,8 @@ public class GameController : MonoBehaviour
 	private ClearAnimationController m_clearAnimationController;
 	private float m_tickerTime;
 	private float m_tickerDuration = 2f;
-	private bool m_shouldScrollXOnResume;
-	private bool m_shouldScrollYOnResume;
+	private float m_scrollXOnResume;
+	private float m_scrollYOnResume;
 	private bool m_shouldNotShowPopupAd;
 	private AudioSource m_audioSource;
 
@@ -111,10 +111,9 @@ public class GameController : MonoBehaviour
 		m_isPlaying = false;
 		m_timerController.Stop ();
 		m_playerController.Stop();
-		// Only positive speeds are remembered; Resume always restarts them at the standard 0.02
-		// speed.
-		m_shouldScrollXOnResume = m_cameraForceScroll.scrollX > 0;
-		m_shouldScrollYOnResume = m_cameraForceScroll.scrollY > 0;
+		// The speeds are remembered, so Resume restarts them in their own direction.
+		m_scrollXOnResume = m_cameraForceScroll.scrollX;
+		m_scrollYOnResume = m_cameraForceScroll.scrollY;
 		// Stops scrolling without handing the camera back to CameraFollow, because play will
 		// resume.
 		StopAllForceScroll (true);
@@ -127,12 +126,7 @@ public class GameController : MonoBehaviour
 		m_isPlaying = true;
 		m_timerController.Resume ();
 		m_playerController.Resume();
-		if (m_shouldScrollXOnResume) {
-			StartStandardForceScrollX (true);
-		}
-		if (m_shouldScrollYOnResume) {
-			StartStandardForceScrollY (true);
-		}
+		StartForceScroll (m_scrollXOnResume, m_scrollYOnResume, true);
 		menuButton.gameObject.SetActive (true);
 	}
 
@@ -175,13 +169,13 @@ public class GameController : MonoBehaviour
 	public void StartForceScroll(float speedX, float speedY, bool isResume = false)
 	{
 		bool isScrolled = false;
-		// Zero or negative speeds are ignored, so the reverse helpers never change anything.
-		if (speedX > 0f && m_cameraForceScroll.scrollX != speedX) {
+		// A zero speed leaves that axis alone; a negative one scrolls in reverse.
+		if (speedX != 0f && m_cameraForceScroll.scrollX != speedX) {
 			m_cameraFollow.followX = false;
 			m_cameraForceScroll.scrollX = speedX;
 			isScrolled = true;
 		}
-		if (speedY > 0f && m_cameraForceScroll.scrollY != speedY) {
+		if (speedY != 0f && m_cameraForceScroll.scrollY != speedY) {
 			m_cameraFollow.followY = false;
 			m_cameraForceScroll.scrollY = speedY;
 			isScrolled = true;
@@ -196,7 +190,7 @@ public class GameController : MonoBehaviour
 
 	public void StopForceScroll(bool stopX, bool stopY, bool isResume = false)
 	{
-		if (stopX && m_cameraForceScroll.scrollX > 0f) {
+		if (stopX && m_cameraForceScroll.scrollX != 0f) {
 			m_cameraForceScroll.scrollX = 0f;
 			if (!isResume) {
 				// Following comes back only on a real stop, with smoothing set to 5.
@@ -204,7 +198,7 @@ public class GameController : MonoBehaviour
 				m_cameraFollow.xSmooth = 5f;
 			}
 		}
-		if (stopY && m_cameraForceScroll.scrollY > 0f) {
+		if (stopY && m_cameraForceScroll.scrollY != 0f) {
 			m_cameraForceScroll.scrollY = 0f;
 			if (!isResume) {
 				m_cameraFollow.followY = true;
@@ -273,8 +267,8 @@ public class GameController : MonoBehaviour
 
 	public void OnGetStar()
 	{
-		// The early return fires only past 3, so a fourth star raises starNum to 4 with no sprite.
-		if (starNum > 3) {
+		// Stars stop at three.
+		if (starNum >= 3) {
 			return;
 		}	
 		starNum++;

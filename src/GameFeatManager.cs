@@ -121,6 +121,10 @@ public class GameFeatManager : SingletonMonoBehaviour<GameFeatManager>
 
 	public void StopIconAd ()
 	{
+		AndroidJavaClass localClass = new AndroidJavaClass ("jp.basicinc.gamefeat.android.unity.GameFeatUnityPlugin");
+		AndroidJavaClass playerClass = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject activity = playerClass.GetStatic<AndroidJavaObject> ("currentActivity");
+		localClass.CallStatic ("stopIconAd", new object[] { activity });
 	}
 
 	public void invisibleIconAd ()

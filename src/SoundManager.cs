@@ -28,6 +28,7 @@ public class SoundManager : SingletonMonoBehaviour<SoundManager>
 
 	public void StopBGM ()
 	{
+		m_audioSource.Stop ();
 	}
 
 	public bool IsBGMPlaying ()
