@@ -14,12 +14,10 @@ namespace UnityEngine
 		Moved,
 		Stationary,
 		Ended,
-		Canceled,
 	}
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}

@@ -17,7 +17,6 @@ namespace UnityEngine
 		}
 
 		public static Vector2 zero { get { return new Vector2 (0, 0); } }
-		public static Vector2 one { get { return new Vector2 (1, 1); } }
 
 		public float magnitude { get { return Mathf.Sqrt (x * x + y * y); } }
 
@@ -179,7 +178,6 @@ namespace UnityEngine
 		}
 
 		public static Color white { get { return new Color (1, 1, 1); } }
-		public static Color black { get { return new Color (0, 0, 0); } }
 		public static Color red { get { return new Color (1, 0, 0); } }
 		public static Color yellow { get { return new Color (1, 0.92156863f, 0.015686275f); } }
 		public static Color gray { get { return new Color (0.5f, 0.5f, 0.5f); } }
