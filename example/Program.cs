@@ -78,7 +78,7 @@ public static class Program
 	/// <summary>
 	/// The n-th active object of that name.
 	/// </summary>
-	static GameObject Find (string name, int n)
+	public static GameObject Find (string name, int n)
 	{
 		GameObject[] found = Host.Objects ().Where (go => Named (go, name)).ToArray ();
 		if (n < 1 || n > found.Length) {

@@ -54,7 +54,7 @@ public abstract class GameTest : IDisposable
 
 	protected static GameObject Find (string name, int n = 1)
 	{
-		return Host.Objects ().Where (go => go.name == name || go.name == name + "(Clone)").ElementAt (n - 1);
+		return Program.Find (name, n);
 	}
 
 	protected static bool Active (string name)
