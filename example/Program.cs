@@ -6,14 +6,18 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 
 /// <summary>
-/// Does the engine's part: loads the Title scene, then runs the commands read from standard input
-/// until the input ends or the game quits.
+/// Does the engine's part: sets the screen's size (WIDTH HEIGHT, 640 × 960 when none is given),
+/// loads the Title scene, then runs the commands read from standard input until the input ends or
+/// the game quits.
 /// </summary>
 public static class Program
 {
-	public static void Main ()
+	public static void Main (string[] args)
 	{
 		Scenes.Register ();
+		if (args.Length >= 2) {
+			Host.SetScreen (int.Parse (args [0]), int.Parse (args [1]));
+		}
 		Host.LoadScene ("Title");
 		string line;
 		while (!Host.HasQuit && (line = Console.ReadLine ()) != null) {
