@@ -62,6 +62,7 @@ public class PlayerController : MonoBehaviour
 			// Touch moves the transform directly, frame-rate independent via deltaTime; the key
 			// path instead sets Rigidbody2D velocity.
 			transform.position = new Vector3 (transform.position.x + vec.x * Time.deltaTime, transform.position.y + vec.y * Time.deltaTime, transform.position.z);
+			GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 
 			m_animator.SetFloat ("Speed", 1);
 			m_animator.SetFloat ("SpeedX", vec.x);
