@@ -17,6 +17,7 @@ public class CameraShake : MonoBehaviour {
 
 	private float m_time;
 	private bool m_isShaking;
+	private Vector3 m_offset;
 
 	// Use this for initialization
 	void Start () {
@@ -61,8 +62,10 @@ public class CameraShake : MonoBehaviour {
 		}
 		float shakeX = Random.Range (-shakeMaxX, shakeMaxX);
 		float shakeY = Random.Range (-shakeMaxY, shakeMaxY);
-		// Offsets add up and are never undone, so the camera ends where the last jitter left it.
-		transform.position = new Vector3(transform.position.x + shakeX, transform.position.y + shakeY, transform.position.z);
+		// Each jitter replaces the last one, so the camera does not drift.
+		Vector3 offset = new Vector3(shakeX, shakeY, 0f);
+		transform.position = transform.position - m_offset + offset;
+		m_offset = offset;
 	}
 
 	public void StartShake()
@@ -74,6 +77,8 @@ public class CameraShake : MonoBehaviour {
 	{
 		m_time = 0f;
 		m_isShaking = false;
+		transform.position = transform.position - m_offset;
+		m_offset = Vector3.zero;
 		// A delay of exactly zero sends the message at once instead of waiting a step.
 		if (callBackDelay == 0f) {
 			eventReceiver.SendMessage(callBack);
