@@ -52,6 +52,7 @@ public class HomeController : MonoBehaviour {
 			GameObject stageSelectButton = (GameObject) Instantiate(stageSelectButtonPrefab);
 			stageSelectButton.transform.parent = UIPanel.transform;
 			stageSelectButton.transform.localScale = Vector3.one;
+			stageSelectButton.SetActive(stageId <= maxStageId);
 
 			bool enabled = stageId <= lastCompletedStageId;
 			var uiButton = stageSelectButton.GetComponent<UIButton>();
