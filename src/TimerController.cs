@@ -48,11 +48,12 @@ public class TimerController : MonoBehaviour
 		int subSeconds = (int)((restTime - seconds) * 100);
 		timerLabel.text = string.Format ("{0:D3}:{1:D2}", seconds, subSeconds);
 
-		// Colours never reset to white, so after Recover the label stays yellow or red.
 		if (restTime < 10) {
 			timerLabel.color = Color.red;
 		} else if (restTime < 30) {
 			timerLabel.color = Color.yellow;
+		} else {
+			timerLabel.color = Color.white;
 		}
 	}
 
