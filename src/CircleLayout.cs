@@ -12,10 +12,9 @@ public class CircleLayout : BaseLayout {
 
 	public override void LayoutGameObjects()
 	{
-		// This is the arc length; e.g. radius 3 over 90 degrees gives about 4.71, so 7 pieces at
-		// 0.63.
-		float totalDegree = radius * Mathf.Deg2Rad * (endDegree - startDegree);
-		float maxIndex = Mathf.FloorToInt(totalDegree / interval);
+		// e.g. radius 3 over 90 degrees gives about 4.71, so 7 pieces at 0.63.
+		float arcLength = radius * Mathf.Deg2Rad * (endDegree - startDegree);
+		float maxIndex = Mathf.FloorToInt(arcLength / interval);
 		for (int index = 0; index < maxIndex; index++) {
 			GameObject obj = (GameObject) Instantiate(prefab);
 			obj.transform.parent = this.transform;

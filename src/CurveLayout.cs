@@ -18,8 +18,8 @@ public class CurveLayout : BaseLayout {
 	public override void LayoutGameObjects()
 	{
 		// Both rows count from the centre-line arc length, not their own radius.
-		float totalDegree = radius * Mathf.Deg2Rad * (endDegree - startDegree);
-		float maxIndex = Mathf.FloorToInt(totalDegree / innerInterval);
+		float arcLength = radius * Mathf.Deg2Rad * (endDegree - startDegree);
+		float maxIndex = Mathf.FloorToInt(arcLength / innerInterval);
 		for (int index = 0; index < maxIndex; index++) {
 			GameObject obj = (GameObject) Instantiate(leftPrefab);
 			obj.transform.parent = this.transform;
@@ -36,7 +36,7 @@ public class CurveLayout : BaseLayout {
 		}
 
 		// Outer pieces are counted separately, so the two rows can hold different numbers.
-		maxIndex = Mathf.FloorToInt(totalDegree / outerInterval);
+		maxIndex = Mathf.FloorToInt(arcLength / outerInterval);
 		for (int index = 0; index < maxIndex; index++) {
 			GameObject obj = (GameObject) Instantiate(rightPrefab);
 			obj.transform.parent = this.transform;

@@ -43,8 +43,8 @@ public class OuterBoxLayout : BaseLayout {
 			GameObject bottomGameObject = i == 0 ? cornerBottomLeftPrefab : (i == topAndBottomNum - 1 ? cornerBottomRightPrefab: bottomPrefab);
 			GameObject bottomObject = (GameObject)Instantiate (bottomGameObject);
 			bottomObject.transform.parent = transform;
-			float bottomPositionX = -height / 2;
-			bottomObject.transform.position = new Vector3 (topPositionX, bottomPositionX, bottomObject.transform.position.z);
+			float bottomPositionY = -height / 2;
+			bottomObject.transform.position = new Vector3 (topPositionX, bottomPositionY, bottomObject.transform.position.z);
 			SetSortingOrderToAllChildren(bottomObject, sortingOrder);
 			
 			sortingOrder++;

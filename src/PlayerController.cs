@@ -106,14 +106,14 @@ public class PlayerController : MonoBehaviour
 		// Diagonal key movement is not normalised: (1, 1) gives velocity (4, 4) and Speed about
 		// 5.66.
 		float speedLevel = 4;
-		float velecityX = speedLevel * x;
+		float velocityX = speedLevel * x;
 		float velocityY = speedLevel * y;
-		Vector2 vel = new Vector2 (velecityX, velocityY);
+		Vector2 vel = new Vector2 (velocityX, velocityY);
 
 		GetComponent<Rigidbody2D> ().velocity = vel;
 
-		m_animator.SetFloat ("SpeedX", velecityX);
-		speed = Mathf.Sqrt (velecityX * velecityX + velocityY * velocityY);
+		m_animator.SetFloat ("SpeedX", velocityX);
+		speed = Mathf.Sqrt (velocityX * velocityX + velocityY * velocityY);
 		m_animator.SetFloat ("Speed", speed);
 	}
 

@@ -31,9 +31,9 @@ public class TreasureController : MonoBehaviour {
 		int num = 0;
 		for (int i = 0; i < maxTreasureNum; i++) {
 			object story = treasures [i];
-			Dictionary<string, object> dictStory = (Dictionary<string, object>)story;
+			Dictionary<string, object> treasure = (Dictionary<string, object>)story;
 
-			bool isCollected = SaveDataManager.Instance.GetBool (Constant.SAVE_CATEGORY_TREASURE, (string)dictStory ["id"]);
+			bool isCollected = SaveDataManager.Instance.GetBool (Constant.SAVE_CATEGORY_TREASURE, (string)treasure ["id"]);
 			if (isCollected) {
 				num++;
 			}
@@ -42,9 +42,9 @@ public class TreasureController : MonoBehaviour {
 			TreasureDetailController detail = detailObject.GetComponentInChildren<TreasureDetailController> ();
 			// The collected flag goes in as the visibility flag, so uncollected rows read "???".
 			if (isTextVisible) {
-				detail.SetDetail ((string)dictStory ["id"], (string)dictStory ["title"], (string)dictStory ["detail"], isCollected);
+				detail.SetDetail ((string)treasure ["id"], (string)treasure ["title"], (string)treasure ["detail"], isCollected);
 			} else {
-				detail.SetDetailLess ((string)dictStory ["id"], (string)dictStory ["title"], isCollected);
+				detail.SetDetailLess ((string)treasure ["id"], (string)treasure ["title"], isCollected);
 			}
 
 			// Rows are parented before Reposition so the grid lays them all out.
@@ -57,18 +57,18 @@ public class TreasureController : MonoBehaviour {
 			// shifts 36 to match.
 			grid.cellHeight = 0.17f;
 
-			GameObject trashureGridParent = treasureDetailGrid.transform.parent.gameObject;
-			trashureGridParent.transform.position = new Vector3 (
-				trashureGridParent.transform.position.x, 
-				trashureGridParent.transform.position.y + 0.13f,
-				trashureGridParent.transform.position.z);
+			GameObject treasureGridParent = treasureDetailGrid.transform.parent.gameObject;
+			treasureGridParent.transform.position = new Vector3 (
+				treasureGridParent.transform.position.x, 
+				treasureGridParent.transform.position.y + 0.13f,
+				treasureGridParent.transform.position.z);
 
-			UIPanel trashurePanel = trashureGridParent.GetComponent<UIPanel> ();
-			trashurePanel.clipRange = new Vector4 (
-				trashurePanel.clipRange.x,
-				trashurePanel.clipRange.y - 36f,
-				trashurePanel.clipRange.z,
-				trashurePanel.clipRange.w);
+			UIPanel treasurePanel = treasureGridParent.GetComponent<UIPanel> ();
+			treasurePanel.clipRange = new Vector4 (
+				treasurePanel.clipRange.x,
+				treasurePanel.clipRange.y - 36f,
+				treasurePanel.clipRange.z,
+				treasurePanel.clipRange.w);
 		}
 		grid.Reposition ();
 
