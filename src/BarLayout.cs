@@ -18,9 +18,7 @@ public class BarLayout : BaseLayout {
 		// e.g. length 4 and interval 0.6 give 6 pieces.
 		float maxIndex = Mathf.FloorToInt(length / interval);
 		for (int index = 0; index < maxIndex; index++) {
-			GameObject tmpPrefab = ChoosePrefab(index, (int)maxIndex);
-			
-			GameObject obj = (GameObject) Instantiate(tmpPrefab);
+			GameObject obj = (GameObject) Instantiate(ChoosePrefab(index, (int)maxIndex));
 			obj.transform.parent = this.transform;
 			// e.g. 6 pieces at 0.6 sit from -1.5 to 1.5.
 			float y = - interval * (maxIndex - 1) / 2 + interval * index;

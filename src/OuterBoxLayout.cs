@@ -55,8 +55,7 @@ public class OuterBoxLayout : BaseLayout {
 		// Starts at 1 and stops one early because the corner rows already fill the first and last
 		// vertical slots.
 		for (int i = 1; i < leftAndRightNum - 1; i++) {
-			GameObject leftGameObject = leftPrefab;
-			GameObject leftObject = (GameObject)Instantiate (leftGameObject);
+			GameObject leftObject = (GameObject)Instantiate (leftPrefab);
 			leftObject.transform.parent = transform;
 			float leftPositionX = -width / 2;
 			// Uses the same spacing as the top row, so side pieces line up with the corners' rows.
@@ -64,8 +63,7 @@ public class OuterBoxLayout : BaseLayout {
 			leftObject.transform.position = new Vector3 (leftPositionX, leftPositionY, leftObject.transform.position.z);
 			SetSortingOrderToAllChildren(leftObject, sortingOrder);
 
-			GameObject rightGameObject = rightPrefab;
-			GameObject rightObject = (GameObject)Instantiate (rightGameObject);
+			GameObject rightObject = (GameObject)Instantiate (rightPrefab);
 			rightObject.transform.parent = transform;
 			float rightPositionX = width / 2;
 			rightObject.transform.position = new Vector3 (rightPositionX, leftPositionY, rightObject.transform.position.z);

@@ -30,8 +30,7 @@ public class TreasureController : MonoBehaviour {
 
 		int num = 0;
 		for (int i = 0; i < maxTreasureNum; i++) {
-			object story = treasures [i];
-			Dictionary<string, object> treasure = (Dictionary<string, object>)story;
+			Dictionary<string, object> treasure = (Dictionary<string, object>)treasures [i];
 
 			bool isCollected = SaveDataManager.Instance.GetBool (Constant.SAVE_CATEGORY_TREASURE, (string)treasure ["id"]);
 			if (isCollected) {
