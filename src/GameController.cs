@@ -136,20 +136,20 @@ public class GameController : MonoBehaviour
 	public void Clear()
 	{
 		Stop ();
-		int currentStarNum = SingletonMonoBehaviour<SaveDataManager>.Instance.GetInt("quest_star", stageId);
+		int currentStarNum = SingletonMonoBehaviour<SaveDataManager>.Instance.GetInt(Constant.SAVE_CATEGORY_QUEST_STAR, stageId);
 		if (starNum > currentStarNum) { 
-			SingletonMonoBehaviour<SaveDataManager>.Instance.SaveInt("quest_star", stageId, starNum);
+			SingletonMonoBehaviour<SaveDataManager>.Instance.SaveInt(Constant.SAVE_CATEGORY_QUEST_STAR, stageId, starNum);
 		}
-		bool currentTreasureFound =  SingletonMonoBehaviour<SaveDataManager>.Instance.GetBool("treasure", stageId);
+		bool currentTreasureFound =  SingletonMonoBehaviour<SaveDataManager>.Instance.GetBool(Constant.SAVE_CATEGORY_TREASURE, stageId);
 		if (!currentTreasureFound && isTreasureFound) {
-			SingletonMonoBehaviour<SaveDataManager>.Instance.SaveBool("treasure", stageId, true);
+			SingletonMonoBehaviour<SaveDataManager>.Instance.SaveBool(Constant.SAVE_CATEGORY_TREASURE, stageId, true);
 		}
 
-		int lastStageId = SingletonMonoBehaviour<SaveDataManager>.Instance.GetInt("quest", "lastStageId");
+		int lastStageId = SingletonMonoBehaviour<SaveDataManager>.Instance.GetInt(Constant.SAVE_CATEGORY_QUEST, "lastStageId");
 		// nextStageId must be numeric or int.Parse throws before the clear animation starts.
 		int tmpNextStageId = int.Parse(nextStageId);
 		if (tmpNextStageId > lastStageId) {
-			SingletonMonoBehaviour<SaveDataManager>.Instance.SaveInt("quest", "lastStageId", tmpNextStageId);
+			SingletonMonoBehaviour<SaveDataManager>.Instance.SaveInt(Constant.SAVE_CATEGORY_QUEST, "lastStageId", tmpNextStageId);
 		}
 		m_clearAnimationController.gameObject.SetActive(true);
 	}

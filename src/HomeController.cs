@@ -41,7 +41,7 @@ public class HomeController : MonoBehaviour {
 		}
 		// Holds 25 entries whatever buttonsPerPage is, and the 5x5 layout assumes that too.
 		GameObject[] stageSelectButtons = new GameObject[25];
-		int lastCompletedStageId = SingletonMonoBehaviour<SaveDataManager>.Instance.GetInt("quest", "lastStageId");
+		int lastCompletedStageId = SingletonMonoBehaviour<SaveDataManager>.Instance.GetInt(Constant.SAVE_CATEGORY_QUEST, "lastStageId");
 		// A missing save gives 0, so stage 1 is always unlocked.
 		if (lastCompletedStageId == 0) {
 			lastCompletedStageId = 1;
@@ -57,7 +57,7 @@ public class HomeController : MonoBehaviour {
 			bool enabled = stageId <= lastCompletedStageId;
 			var uiButton = stageSelectButton.GetComponent<UIButton>();
 			uiButton.isEnabled = enabled;
-			int starNum = SingletonMonoBehaviour<SaveDataManager>.Instance.GetInt("quest_star", "" + stageId);
+			int starNum = SingletonMonoBehaviour<SaveDataManager>.Instance.GetInt(Constant.SAVE_CATEGORY_QUEST_STAR, "" + stageId);
 			StageSelectButtonController stageSelectButtonController = stageSelectButton.GetComponentInChildren<StageSelectButtonController>();
 			stageSelectButtonController.SetDetail(stageId, true, enabled, starNum, false, 0);
 
@@ -103,7 +103,7 @@ public class HomeController : MonoBehaviour {
 	}
 
 	private void ShowPage(int page) {
-		int lastCompletedStageId = SingletonMonoBehaviour<SaveDataManager>.Instance.GetInt("quest", "lastStageId");
+		int lastCompletedStageId = SingletonMonoBehaviour<SaveDataManager>.Instance.GetInt(Constant.SAVE_CATEGORY_QUEST, "lastStageId");
 		if (lastCompletedStageId == 0) {
 			lastCompletedStageId = 1;
 		}
@@ -131,7 +131,7 @@ public class HomeController : MonoBehaviour {
 			bool enabled = stageId <= lastCompletedStageId;
 			var uiButton = stageSelectButton.GetComponent<UIButton>();
 			uiButton.isEnabled = enabled;
-			int starNum = SingletonMonoBehaviour<SaveDataManager>.Instance.GetInt("quest_star", "" + stageId);
+			int starNum = SingletonMonoBehaviour<SaveDataManager>.Instance.GetInt(Constant.SAVE_CATEGORY_QUEST_STAR, "" + stageId);
 			StageSelectButtonController stageSelectButtonController = stageSelectButton.GetComponentInChildren<StageSelectButtonController>();
 			stageSelectButtonController.SetDetail(stageId, true, enabled, starNum, false, 0);
 			visibleButtonCount++;

@@ -36,10 +36,10 @@ public class TitleController : MonoBehaviour
 
 	public void GoHome ()
 	{
-		bool hasSeen = SaveDataManager.Instance.GetBool ("story", "hasSeenStory");
+		bool hasSeen = SaveDataManager.Instance.GetBool (Constant.SAVE_CATEGORY_STORY, "hasSeenStory");
 		if (!hasSeen) {
 			// Flag is saved before leaving, so the story shows only on the first entry.
-			SaveDataManager.Instance.SaveBool ("story", "hasSeenStory", true);
+			SaveDataManager.Instance.SaveBool (Constant.SAVE_CATEGORY_STORY, "hasSeenStory", true);
 			GameManager.Instance.GoToStory ();
 			return;
 		}
