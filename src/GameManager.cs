@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.SocialPlatforms.GameCenter;
 
 /// <summary>
 /// Persistent scene navigator; every transition goes through FadeManager.

@@ -248,13 +248,3 @@ namespace UnityEngine
 	{
 	}
 }
-
-namespace UnityEngine.SocialPlatforms.GameCenter
-{
-	/// <summary>
-	/// Empty: only the namespace is used.
-	/// </summary>
-	public class GameCenterPlatform
-	{
-	}
-}
